@@ -29,6 +29,18 @@ public static class Program
 
     public static void Command(string line)
     {
+        try
+        {
+            Run(line);
+        }
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentNullException)
+        {
+            Console.WriteLine($"unknown command: {line}");
+        }
+    }
+
+    static void Run(string line)
+    {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         string arg = words.Length > 1 ? words[1] : null;
         switch (words.Length > 0 ? words[0] : "")

@@ -94,7 +94,7 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
-    public void ReleasingTanksAndEnemyShellsDoNotKillEnemies()
+    public void ReleasingEnemiesSurviveShellsAndEnemyShellsBlowUpOnThePlayer()
     {
         Play();
         Do("wait 2.82");
@@ -109,6 +109,11 @@ public class EnemyTests : GameTest
         Do("wait 0.02");
         Assert.True(tank.activeSelf);
         Assert.Equal(20, GameLevelProgress.aiCount);
+        enemyShell.transform.position = Player.transform.GetChild(0).position;
+        Do("wait 0.02");
+        Assert.Equal("PlayerBlow", AITrigger.blowList.Last().name);
+        Do("wait 0.02");
+        Assert.False(enemyShell.activeSelf);
     }
 
     [Fact]

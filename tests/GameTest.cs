@@ -1,4 +1,4 @@
-using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -13,10 +13,9 @@ using Xunit;
 /// </summary>
 public abstract class GameTest
 {
-    protected static void Boot(string lang = "en_US.UTF-8")
+    protected static void Boot(string culture = "en-US")
     {
-        Environment.SetEnvironmentVariable("LC_ALL", null);
-        Environment.SetEnvironmentVariable("LANG", lang);
+        CultureInfo.CurrentUICulture = CultureInfo.GetCultureInfo(culture);
         PlayerPrefs.DeleteAll();
         Screen.SetResolution(1024, 600, true);
         Time.timeScale = 1;
@@ -38,9 +37,9 @@ public abstract class GameTest
     /// <summary>
     /// From the start to the cartridge screen of a world.
     /// </summary>
-    protected static void Cartridge(string world = "1", string lang = "en_US.UTF-8")
+    protected static void Cartridge(string world = "1", string culture = "en-US")
     {
-        Boot(lang);
+        Boot(culture);
         Do("wait 3.02", "click " + world, "wait 0.06");
     }
 

@@ -9,7 +9,7 @@ public class LevelSelectTests : GameTest
     [Fact]
     public void CartridgeScreenOpensTheLevelSelect()
     {
-        Boot("de_DE.UTF-8");
+        Boot("de-DE");
         Do("wait 3.04");
         Time.timeScale = 0;
         Do("click 3", "wait 0.06");
@@ -35,7 +35,7 @@ public class LevelSelectTests : GameTest
     [Fact]
     public void CartridgeLabelsAreRussianForRussianSystems()
     {
-        Cartridge("2", "uk_UA.UTF-8");
+        Cartridge("2", "uk-UA");
         foreach (string label in new[] { "SndRU", "FFstRU", "TTrdRu" }) Assert.NotNull(Find(label));
         Assert.Null(Find("Snd"));
         Assert.Equal("Бонусні рівні 1", TextOf("CurrentWorld"));

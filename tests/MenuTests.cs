@@ -9,7 +9,7 @@ public class MenuTests : GameTest
     [Fact]
     public void SplashFollowsTheSystemLanguageAndLoadsTheMenu()
     {
-        Boot("be_BY.UTF-8");
+        Boot("be-BY");
         Do("wait 0.02");
         Assert.Equal(Languages.Russian, Localisation.CurrentLanguage);
         Assert.NotNull(Find("RuSplash"));
@@ -21,9 +21,9 @@ public class MenuTests : GameTest
     }
 
     [Theory]
-    [InlineData("uk_UA.UTF-8", Languages.Ukrainian, "RuSplash")]
-    [InlineData("zh_CN.UTF-8", Languages.Chinese, "EngSplash")]
-    [InlineData("ja_JP.UTF-8", Languages.English, "EngSplash")]
+    [InlineData("uk-UA", Languages.Ukrainian, "RuSplash")]
+    [InlineData("zh-CN", Languages.Chinese, "EngSplash")]
+    [InlineData("ja-JP", Languages.English, "EngSplash")]
     public void EachSystemLanguageGetsItsTextsAndSplash(string lang, Languages language, string splash)
     {
         Boot(lang);
@@ -35,7 +35,7 @@ public class MenuTests : GameTest
     [Fact]
     public void MenuOpensInTheLanguageWithNoSavedGame()
     {
-        Boot("ru_RU.UTF-8");
+        Boot("ru-RU");
         Do("wait 3.04");
         Assert.Equal("Звук", TextOf("Sound"));
         Assert.Equal("Вкл", TextOf("SoundState"));

@@ -52,13 +52,13 @@ namespace UnityEngine
 
         static readonly Type[] engineBases = { typeof(Object), typeof(Component), typeof(MonoBehaviour), typeof(Transform) };
 
-        // Copies every field as Unity serializes it: references into the copied hierarchy point at the copy,
+        // Copies every field but the stand-in's own: references into the copied hierarchy point at the copy,
         // lists and arrays become new ones.
         static void CopyFields(Component from, Component to, Dictionary<object, object> map)
         {
             for (Type t = from.GetType(); !engineBases.Contains(t); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    f.SetValue(to, Remap(f.GetValue(from), map));
+                    if (!f.IsAssembly) f.SetValue(to, Remap(f.GetValue(from), map));
         }
 
         static object Remap(object value, Dictionary<object, object> map)
@@ -94,8 +94,6 @@ namespace UnityEngine
         internal bool inScene = true;
         internal List<Component> components = new List<Component>();
         public Transform transform { get; private set; }
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name, params Type[] components)
         {

@@ -2,6 +2,7 @@
 // random numbers and the log.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using StbImageSharp;
@@ -27,15 +28,9 @@ namespace UnityEngine
             ["es"] = SystemLanguage.Spanish, ["uk"] = SystemLanguage.Ukrainian,
         };
 
-        // The process's language, as LANG (or LC_ALL) gives it, e.g. "ru_RU.UTF-8".
-        public static SystemLanguage systemLanguage
-        {
-            get
-            {
-                string lang = new[] { "LC_ALL", "LANG" }.Select(Environment.GetEnvironmentVariable).FirstOrDefault(v => !string.IsNullOrEmpty(v)) ?? "";
-                return languages.TryGetValue(lang.Length >= 2 ? lang.Substring(0, 2) : lang, out SystemLanguage l) ? l : SystemLanguage.Unknown;
-            }
-        }
+        // The process culture's language, which LANG sets, e.g. ru_RU.UTF-8.
+        public static SystemLanguage systemLanguage =>
+            languages.TryGetValue(CultureInfo.CurrentUICulture.TwoLetterISOLanguageName, out SystemLanguage l) ? l : SystemLanguage.Unknown;
 
         public static void LoadLevel(int index) => SceneManager.pendingLoad = index;
 
@@ -64,7 +59,10 @@ namespace UnityEngine
     {
         public static int width { get; private set; } = 1024;
         public static int height { get; private set; } = 600;
-        public static bool autorotateToLandscapeLeft, autorotateToLandscapeRight, autorotateToPortrait, autorotateToPortraitUpsideDown;
+        public static bool autorotateToLandscapeLeft { get; set; }
+        public static bool autorotateToLandscapeRight { get; set; }
+        public static bool autorotateToPortrait { get; set; }
+        public static bool autorotateToPortraitUpsideDown { get; set; }
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {
@@ -145,9 +143,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random random = new System.Random();
-
-        public static void InitState(int seed) => random = new System.Random(seed);
+        static readonly System.Random random = new System.Random();
 
         // The upper bound is excluded.
         public static int Range(int min, int max) => min >= max ? min : random.Next(min, max);

@@ -46,8 +46,6 @@ namespace UnityEngine
         // Moves along the object's own axes.
         public void Translate(Vector3 translation) => position += rotation * translation;
 
-        public int childCount => children.Count;
-
         public Transform GetChild(int index) => children[index];
 
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
