@@ -32,12 +32,8 @@ public static class Scenes
         return go;
     }
 
-    static Text Label(string name, Transform parent = null, string text = "")
-    {
-        Text label = Obj(name, parent, true, "Untagged", typeof(RectTransform), typeof(Text)).GetComponent<Text>();
-        label.text = text;
-        return label;
-    }
+    static Text Label(string name, Transform parent = null)
+        => Obj(name, parent, true, "Untagged", typeof(RectTransform), typeof(Text)).GetComponent<Text>();
 
     // A button with its label; the host's "click NAME" runs its onClick.
     static Button Btn(string name, Transform parent, Action onClick, string label = "")
@@ -330,8 +326,7 @@ public static class Scenes
         foreach (Vector2 at in new[] { new Vector2(-16, 416), new Vector2(848, 416), new Vector2(416, -16), new Vector2(416, 848) })
         {
             GameObject border = At(Obj("Border", scripts, true, "Border", typeof(AudioSource)), at.x, at.y);
-            Box(border, 32);
-            border.GetComponent<BoxCollider2D>().size = at.x == 416 ? new Vector2(900, 32) : new Vector2(32, 900);
+            Box(border, 32).size = at.x == 416 ? new Vector2(900, 32) : new Vector2(32, 900);
             border.AddComponent<BorderTrigger>().bulletHitted = border.GetComponent<AudioSource>();
         }
 

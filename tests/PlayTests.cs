@@ -66,7 +66,7 @@ public class PlayTests : GameTest
         Do("click 1", "wait 2.1");
         Do("axis Vertical 1", "click Fire1", "wait 0.5");
         Assert.Equal(32, Player.transform.position.y);
-        Assert.Empty(AIMovement.bullets.Where(b => b.activeSelf));
+        Assert.DoesNotContain(AIMovement.bullets, b => b.activeSelf);
         Assert.Null(Find("PlayerSprite"));
         Do("wait 0.6");
         Assert.NotNull(Find("PlayerSprite"));
