@@ -83,8 +83,6 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Component
             => SceneManager.Objects().SelectMany(go => go.components).OfType<T>().FirstOrDefault();
-
-        public override string ToString() => name;
     }
 
     public sealed class GameObject : Object
