@@ -28,7 +28,7 @@ namespace UnityEngine
                 copy.transform.localPosition = position.Value;
                 copy.transform.localRotation = rotation.Value;
             }
-            foreach (var pair in map.ToList())
+            foreach (var pair in map)
                 if (pair.Key is Component from) CopyFields(from, (Component)pair.Value, map);
             if (copy.activeSelf) SceneManager.Activate(copy);
             return (T)map[original];
