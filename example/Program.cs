@@ -74,7 +74,8 @@ public static class Program
         foreach (GameObject go in SceneManager.Objects())
         {
             Text text = go.GetComponent<Text>();
-            Console.WriteLine($"{go.name} {go.transform.position}" + (text != null && text.text != "" ? $" \"{text.text}\"" : ""));
+            Camera cam = go.GetComponent<Camera>();
+            Console.WriteLine($"{go.name} {go.transform.position}" + (text != null && text.text != "" ? $" \"{text.text}\"" : "") + (cam != null ? $" viewport {cam.rect}" : ""));
         }
     }
 }

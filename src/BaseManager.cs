@@ -25,6 +25,7 @@ public class BaseManager : MonoBehaviour {
         switch(type)
         {
             case BonusesTrigger.Types.Base_Defense:
+                StopAllCoroutines();
                 StartCoroutine(Fortify());
                 break;
         }

@@ -77,7 +77,7 @@ public class BulletTrigger : MonoBehaviour
         }
         
         // The counter never goes below zero, even when several triggers fire for one shell.
-        if (GetComponent<BulletController>().playerOwner == true && BulletController.BulletsFromPlayer > 0)
+        if (coll.tag != "Bonus" && GetComponent<BulletController>().playerOwner == true && BulletController.BulletsFromPlayer > 0)
         {
             BulletController.BulletsFromPlayer--;
         }
@@ -111,6 +111,7 @@ public class BulletTrigger : MonoBehaviour
             if (coll.tag == "Player" && coll.GetComponent<PlayerController>().invul == true && gameObject.GetComponent<BulletController>().playerOwner == false)
             {
                 gameObject.SetActive(false);
+                return;
             }
             else
             {
@@ -151,7 +152,7 @@ public class BulletTrigger : MonoBehaviour
 
         }
 
-        if (GetComponent<BulletController>().playerOwner == true && BulletController.BulletsFromPlayer > 0)
+        if (coll.tag != "Bonus" && GetComponent<BulletController>().playerOwner == true && BulletController.BulletsFromPlayer > 0)
         {
             BulletController.BulletsFromPlayer--;
         }

@@ -24,17 +24,22 @@ public class CameraAspect : MonoBehaviour {
 
 
 		// Letterboxing example: a 4:3 screen gives 1.333 / 1.7067 ≈ 0.78, so the viewport is 78%
-		// tall and centred vertically.
+		// tall and centred vertically. A wider screen is pillarboxed the same way.
 		float scaleheight = windowaspect / targetaspect;
 
 		if (scaleheight == 1)
 		{
 			mainCam.rect = new Rect(0, 0, 1, 1);
 		}
-		else 
+		else if (scaleheight < 1)
 		{
 			float scalewidth = 1 - scaleheight;
 			mainCam.rect = new Rect(0,scalewidth/2,1,1-scalewidth);
+		}
+		else
+		{
+			float scalewidth = 1 / scaleheight;
+			mainCam.rect = new Rect((1-scalewidth)/2,0,scalewidth,1);
 		}
 	}
 }

@@ -224,7 +224,7 @@ public class PlayerController : MonoBehaviour
         if(direction == "up")
         {
             // Bounds keep the checked row and column inside the 26x26 map before indexing.
-            if (playerY + 1 <= 25 && playerX + 1 <= 24)
+            if (playerY + 1 <= 25 && playerX + 1 <= 25)
             {
                 if (weightMapPlayer[playerY + 1, playerX] == -1 && weightMapPlayer[playerY + 1, playerX + 1] == -1)
                 {
@@ -248,9 +248,9 @@ public class PlayerController : MonoBehaviour
         }
         if(direction == "down")
         {
-            // Moving down enters row playerY-2, which must stay at least 1 for the lower footprint
+            // Moving down enters row playerY-2, which must stay at least 0 for the lower footprint
             // row.
-            if(playerY - 2 >= 1 && playerX + 1 <= 24)
+            if(playerY - 2 >= 0 && playerX + 1 <= 25)
             {
                 if(weightMapPlayer[playerY - 2, playerX] == -1 && weightMapPlayer[playerY - 2, playerX + 1] == -1)
                 {
@@ -274,8 +274,8 @@ public class PlayerController : MonoBehaviour
         }
         if(direction == "right")
         {
-            // Moving right enters column playerX+2, so it must be at most 24 here.
-            if(playerY - 1 >= 1 && playerX + 2 <= 24)
+            // Moving right enters column playerX+2, so it must be at most 25 here.
+            if(playerY - 1 >= 0 && playerX + 2 <= 25)
             {
                 if(weightMapPlayer[playerY, playerX + 2] == -1 && weightMapPlayer[playerY - 1, playerX + 2] == -1)
                 {
@@ -299,7 +299,7 @@ public class PlayerController : MonoBehaviour
         }
         if(direction == "left")
         {
-            if (playerX - 1 >= 0 && playerY - 1 >= 1)
+            if (playerX - 1 >= 0 && playerY - 1 >= 0)
             {
                 if(weightMapPlayer[playerY,playerX - 1] == -1 && weightMapPlayer[playerY - 1,playerX - 1] == -1)
                 {

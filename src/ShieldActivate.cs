@@ -24,7 +24,8 @@ public class ShieldActivate : MonoBehaviour
         {
             GetComponent<Animator>().SetBool("shieldActive",true);
             GetComponentInParent<PlayerController>().invul = true;
-            // Each pickup starts its own timer, so an earlier timer can end a later shield early.
+            // A new pickup stops the earlier timer, so the shield lasts 10 s from the latest one.
+            StopAllCoroutines();
             StartCoroutine(ShieldWait());
         }
     }

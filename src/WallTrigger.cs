@@ -34,7 +34,8 @@ public class WallTrigger : MonoBehaviour
         }
     }
     /// <summary>
-    /// Turning to steel re-enables parts that were already broken, so the wall shows whole again.
+    /// Turning to steel re-enables parts that were already broken, so the wall is whole again and
+    /// counts its four parts alive.
     /// Turning back to brick does not.
     /// </summary>
     public void ChangeState(bool isInvulnarable)
@@ -49,6 +50,7 @@ public class WallTrigger : MonoBehaviour
             if (!gameObject.activeSelf)
             {
                 gameObject.SetActive(true);
+                GetComponentInParent<WallCleanse>().wallsAlive = 4;
             }
         }
     }

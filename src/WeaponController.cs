@@ -101,7 +101,7 @@ public class WeaponController : MonoBehaviour
                     }
                    
                 }
-                else if(bulletInUse.activeSelf == false && bulletInUse2.activeSelf == false)
+                else if(bulletInUse.activeSelf == false)
                 {
                     if (permissionFire == true)
                     {

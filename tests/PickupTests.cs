@@ -110,8 +110,13 @@ public class PickupTests : GameTest
         Assert.All(BaseManager.baseTexture[0].parts, p => Assert.True(p.gameObject.activeSelf && p.isInvulnarable));
         Do("wait 17");
         Assert.False(BaseManager.baseTexture[0].isInvulnarable);
+        // A part broken while the walls flash back to brick stands and counts again with the steel.
+        WallCleanse top = BaseManager.baseTexture.First(w => w.transform.position == new Vector3(384, 64, 0)).GetComponent<WallCleanse>();
+        ShootAt(392, 88);
+        Assert.Equal(3, top.wallsAlive);
         Do("wait 0.5");
         Assert.True(BaseManager.baseTexture[0].isInvulnarable);
+        Assert.Equal(4, top.wallsAlive);
         Do("wait 2.5");
         Assert.False(BaseManager.baseTexture[0].isInvulnarable);
     }

@@ -84,8 +84,12 @@ public class PlayTests : GameTest
         Assert.True(Shell.activeSelf);
         Assert.Equal(new Vector3(288, 64, 0), Shell.transform.position);
         Assert.Equal(1, BulletController.BulletsFromPlayer);
+        // A pickup in its way lets the shell fly on and keeps it counted.
+        UnityEngine.Object.Instantiate(One<BonusesSpawn>().BonusPrefabs[0], new Vector3(288, 90, 0), Quaternion.identity);
         Do("wait 0.02");
         Assert.Equal(64 + 9.6f, Shell.transform.position.y, 3);
+        Do("wait 0.02");
+        Assert.Equal(1, BulletController.BulletsFromPlayer);
         Assert.True(Find("Fire1Highlight").activeSelf);
         Do("click Fire2");
         Assert.False(AIMovement.bullets[1].activeSelf);
@@ -193,15 +197,16 @@ public class PlayTests : GameTest
     }
 
     [Theory]
-    [InlineData(1024, 768, 0.109375f, 0.78125f, 440)]
-    [InlineData(1280, 752, 0, 1, 482)]
-    public void CameraLetterboxesTo1024By600(int width, int height, float y, float h, float size)
+    [InlineData(1024, 768, 0, 0.109375f, 1, 0.78125f, 440)]
+    [InlineData(1280, 752, 0, 0, 1, 1, 482)]
+    [InlineData(1920, 1080, 0.02f, 0, 0.96f, 1, 440)]
+    public void CameraLetterboxesTo1024By600(int width, int height, float x, float y, float w, float h, float size)
     {
         Boot();
         Screen.SetResolution(width, height, true);
         Do("wait 3.02", "click 1", "wait 0.06");
         Camera cam = One<CameraAspect>().mainCam;
-        Assert.Equal(new Rect(0, y, 1, h).ToString(), cam.rect.ToString());
+        Assert.Equal(new Rect(x, y, w, h).ToString(), cam.rect.ToString());
         Assert.Equal(size, cam.orthographicSize);
     }
 }
