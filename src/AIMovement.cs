@@ -35,7 +35,7 @@ public class AIMovement : MonoBehaviour
     void Start()
     {
         // Like WeaponController, the shell is created once and reused.
-        bulletInUse = Instantiate(bulletPrefab) as GameObject;
+        bulletInUse = Instantiate(bulletPrefab);
         bulletInUse.SetActive(false);
         bulletInUse.GetComponent<BulletController>().AIOwner = true;
         bullets.Add(bulletInUse);

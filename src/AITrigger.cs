@@ -42,7 +42,7 @@ public class AITrigger : MonoBehaviour
     /// </summary>
     void Die()
     {
-        GameObject blow = Instantiate(blowAI, transform.GetChild(0).position, Quaternion.identity) as GameObject;
+        GameObject blow = Instantiate(blowAI, transform.GetChild(0).position, Quaternion.identity);
         blowList.Add(blow);
         GameLevelProgress.score += 100;
         GameLevelProgress.aiCount--;

@@ -32,7 +32,7 @@ public class BonusesSpawn : MonoBehaviour {
 
         // Random cell on a 25x25 grid of 32-unit tiles. For example, cell (3,2) gives (112,64).
         Vector3 SpawnPos = new Vector3(randomX * 32 + 16, randomY*32, 0);
-        GameObject Spawn = Instantiate(prefabToSpawn, SpawnPos, Quaternion.identity)as GameObject;
+        GameObject Spawn = Instantiate(prefabToSpawn, SpawnPos, Quaternion.identity);
 
         BonusesManager.bonusSpawned.Add (Spawn);
 

@@ -37,7 +37,7 @@ public class BonusesTrigger : MonoBehaviour {
         {
             GameLevelProgress.score += 500;
             SendEvent();
-            GameObject score = Instantiate (Score, this.gameObject.transform.position, Quaternion.identity) as GameObject;
+            GameObject score = Instantiate (Score, this.gameObject.transform.position, Quaternion.identity);
             score.GetComponent<Canvas>().GetComponentInChildren<Text>().transform.position = 
                 new Vector3(score.transform.position.x, score.transform.position.y, 0);
             score.GetComponent<Canvas>().GetComponentInChildren<Text>().text = 500.ToString();

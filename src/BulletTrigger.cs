@@ -54,7 +54,7 @@ public class BulletTrigger : MonoBehaviour
             // effect in the else branch.
             if (coll.tag == "wall" && coll.GetComponent<WallTrigger>().isInvulnarable == false)
             {
-                GameObject o = Instantiate(wallBlow, startingPosition, transform.rotation) as GameObject;
+                GameObject o = Instantiate(wallBlow, startingPosition, transform.rotation);
                 AITrigger.blowList.Add(o);
 
                 // Deactivation waits for the end of the frame, so the shell is still active while
@@ -63,13 +63,13 @@ public class BulletTrigger : MonoBehaviour
             }
             else if (coll.tag == "Player" && coll.GetComponent<PlayerController>().invul == false)
             {
-                GameObject o = Instantiate(blowPlayer, startingPosition, transform.rotation) as GameObject;
+                GameObject o = Instantiate(blowPlayer, startingPosition, transform.rotation);
                 AITrigger.blowList.Add(o);
                 StartCoroutine(Lock());
             }
             else
             {
-                GameObject o = Instantiate(blowforBullet, startingPosition, transform.rotation) as GameObject;
+                GameObject o = Instantiate(blowforBullet, startingPosition, transform.rotation);
                 AITrigger.blowList.Add(o);
                 StartCoroutine(Lock());
             }
@@ -126,13 +126,13 @@ public class BulletTrigger : MonoBehaviour
             }
             if (coll.tag == "wall" && coll.GetComponent<WallTrigger>().isInvulnarable == false)
             {
-                GameObject o = Instantiate(wallBlow, startingPosition, transform.rotation) as GameObject;
+                GameObject o = Instantiate(wallBlow, startingPosition, transform.rotation);
                 AITrigger.blowList.Add(o);
                 StartCoroutine(Lock());
             }
             else if (coll.tag == "Player" && coll.GetComponent<PlayerController>().invul == false)
             {
-                GameObject o = Instantiate(blowPlayer, startingPosition, transform.rotation) as GameObject;
+                GameObject o = Instantiate(blowPlayer, startingPosition, transform.rotation);
                 AITrigger.blowList.Add(o);
                 // The check keeps a coroutine from being started on a shell that is already
                 // inactive, since that would throw.
@@ -143,7 +143,7 @@ public class BulletTrigger : MonoBehaviour
             }
             else
             {
-                GameObject o = Instantiate(blowforBullet, startingPosition, transform.rotation) as GameObject;
+                GameObject o = Instantiate(blowforBullet, startingPosition, transform.rotation);
                 AITrigger.blowList.Add(o);
                 // Unlike the enter handler, the generic case deactivates at once instead of
                 // waiting a frame.

@@ -15,7 +15,7 @@ public class InterfaceAI : MonoBehaviour {
         {
             for (int y = 0; y < 2; y++)
             {
-                GameObject InterfaceAI = Instantiate(InterfAITank, PosInterfAI, Quaternion.identity) as GameObject;
+                GameObject InterfaceAI = Instantiate(InterfAITank, PosInterfAI, Quaternion.identity);
                 PosInterfAI.x = PosInterfAI.x + 33;
                 InterfaceAIList.Add(InterfaceAI);
             }

@@ -30,10 +30,10 @@ public class WeaponController : MonoBehaviour
     void Initialize()
     {
         // Shells are created once and reused by toggling active, so firing never instantiates.
-        bulletInUse = Instantiate(bulletPrefab) as GameObject;
+        bulletInUse = Instantiate(bulletPrefab);
         bulletInUse.SetActive(false);
 
-        bulletInUse2 = Instantiate(bulletPrefab) as GameObject;
+        bulletInUse2 = Instantiate(bulletPrefab);
         bulletInUse2.SetActive(false);
 
         // Registering both shells in AIMovement.bullets makes them visible to enemy code.
