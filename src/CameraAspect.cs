@@ -10,7 +10,7 @@ public class CameraAspect : MonoBehaviour {
 
 	
 	void Start () {
-		windowaspect = (float)Screen.width / (float)Screen.height;
+		windowaspect = (float)Screen.width / Screen.height;
 		if (aspectSamsung)
 		{
 			targetaspect = 1.6f;

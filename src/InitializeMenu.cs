@@ -23,7 +23,7 @@ public class InitializeMenu : MonoBehaviour
 
         //ЭТИ КОНСТАНТЫ БЫЛИ ПОЛУЧЕНЫ ЭКСПЕРИМЕНТАЛЬНЫМ ПУТЕМ
 
-        float aspectCalculate = (float)Screen.width / (float)Screen.height; //высчитываем текущее разрешение экрана
+        float aspectCalculate = (float)Screen.width / Screen.height; //высчитываем текущее разрешение экрана
 
         // Exact float compare against 3:2, 5:3, 16:9, 128:75, 4:3 and 16:10, taken as int sizes
         // divided in float, e.g. 1920/1080 gives 1.7777778.
@@ -35,56 +35,56 @@ public class InitializeMenu : MonoBehaviour
             if (Screen.width != 480 && Screen.height == 320)
             {
                 // Keeps the width and derives the height, e.g. 540x320 becomes 540x360.
-                Screen.SetResolution(Screen.width, (int)(((float)Screen.width / (float)3) * 2), true);
+                Screen.SetResolution(Screen.width, (int)(((float)Screen.width / 3) * 2), true);
             }
             if ((Screen.width < 750 && Screen.height == 480))
             {
-                Screen.SetResolution(Screen.width, (int)(((float)Screen.width / (float)5) * 3), true);
+                Screen.SetResolution(Screen.width, (int)(((float)Screen.width / 5) * 3), true);
             }
             if (Screen.width < 854 && Screen.width > 750 && Screen.height == 480)
             {
                 // Only widths strictly between 750 and 854 at height 480, e.g. 780x480 becomes
                 // 780x438.
-                Screen.SetResolution(Screen.width, (int)(((float)Screen.width / (float)16) * 9), true);
+                Screen.SetResolution(Screen.width, (int)(((float)Screen.width / 16) * 9), true);
             }
             if (Screen.width != 1024 && Screen.height == 600)
             {
                 // 128:75 ratio, e.g. 1000x600 becomes 1000x585.
-                Screen.SetResolution(Screen.width, (int)(((float)Screen.width / (float)128) * 75), true);
+                Screen.SetResolution(Screen.width, (int)(((float)Screen.width / 128) * 75), true);
             }
             if (Screen.width != 1024 && Screen.height == 768)
             {
-                Screen.SetResolution(Screen.width, (int)(((float)Screen.width / (float)4) * 3), true);
+                Screen.SetResolution(Screen.width, (int)(((float)Screen.width / 4) * 3), true);
             }
             if (Screen.width != 1280 && Screen.height == 800)
             {
-                Screen.SetResolution(Screen.width, (int)(((float)Screen.width / (float)16) * 10), true);
+                Screen.SetResolution(Screen.width, (int)(((float)Screen.width / 16) * 10), true);
             }
             if (Screen.width != 1280 && Screen.height == 720)
             {
-                Screen.SetResolution(Screen.width, (int)(((float)Screen.width / (float)16) * 9), true);
+                Screen.SetResolution(Screen.width, (int)(((float)Screen.width / 16) * 9), true);
             }
             if (Screen.width == 480 && Screen.height != 320)
             {
                 // From here on, the height is kept and the width is derived, e.g. 480x300 becomes
                 // 450x300.
-                Screen.SetResolution((int)(((float)Screen.height / (float)2) * 3), Screen.height, true);
+                Screen.SetResolution((int)(((float)Screen.height / 2) * 3), Screen.height, true);
             }
             if (Screen.width == 800 && Screen.height != 480)
             {
-                Screen.SetResolution((int)(((float)Screen.height / (float)3) * 5), Screen.height, true);
+                Screen.SetResolution((int)(((float)Screen.height / 3) * 5), Screen.height, true);
             }
             if (Screen.width == 854 && Screen.height != 480)
             {
-                Screen.SetResolution((int)(((float)Screen.height / (float)9) * 16), Screen.height, true);
+                Screen.SetResolution((int)(((float)Screen.height / 9) * 16), Screen.height, true);
             }
             if (Screen.width == 1024 && Screen.height < 600)
             {
-                Screen.SetResolution((int)(((float)Screen.height / (float)75) * 128), Screen.height, true);
+                Screen.SetResolution((int)(((float)Screen.height / 75) * 128), Screen.height, true);
             }
             if (Screen.width == 1024 && Screen.height < 768 && Screen.height>600)
             {
-                Screen.SetResolution((int)(((float)Screen.height / (float)3) * 4), Screen.height, true);
+                Screen.SetResolution((int)(((float)Screen.height / 3) * 4), Screen.height, true);
             }
             if (Screen.width == 1280 && Screen.height != 800)
             {
