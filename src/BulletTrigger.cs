@@ -13,8 +13,6 @@ public class BulletTrigger : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D coll)
     {
-        Vector3 startingPosition = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-        
         // Shell against shell deactivates this one at once, but the method carries on, so the
         // player-shell counter below still drops.
         if (coll.tag == "Bullet")
@@ -54,7 +52,7 @@ public class BulletTrigger : MonoBehaviour
             // effect in the else branch.
             if (coll.tag == "wall" && coll.GetComponent<WallTrigger>().isInvulnarable == false)
             {
-                GameObject o = Instantiate(wallBlow, startingPosition, transform.rotation);
+                GameObject o = Instantiate(wallBlow, transform.position, transform.rotation);
                 AITrigger.blowList.Add(o);
 
                 // Deactivation waits for the end of the frame, so the shell is still active while
@@ -63,13 +61,13 @@ public class BulletTrigger : MonoBehaviour
             }
             else if (coll.tag == "Player" && coll.GetComponent<PlayerController>().invul == false)
             {
-                GameObject o = Instantiate(blowPlayer, startingPosition, transform.rotation);
+                GameObject o = Instantiate(blowPlayer, transform.position, transform.rotation);
                 AITrigger.blowList.Add(o);
                 StartCoroutine(Lock());
             }
             else
             {
-                GameObject o = Instantiate(blowforBullet, startingPosition, transform.rotation);
+                GameObject o = Instantiate(blowforBullet, transform.position, transform.rotation);
                 AITrigger.blowList.Add(o);
                 StartCoroutine(Lock());
             }
@@ -85,8 +83,6 @@ public class BulletTrigger : MonoBehaviour
     }
     void OnTriggerStay2D(Collider2D coll)
     {
-        Vector3 startingPosition = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-
         // Repeats the enter logic for colliders that were already overlapping, so a shell spawned
         // inside a target still reacts.
         if (coll.tag == "Bullet")
@@ -126,13 +122,13 @@ public class BulletTrigger : MonoBehaviour
             }
             if (coll.tag == "wall" && coll.GetComponent<WallTrigger>().isInvulnarable == false)
             {
-                GameObject o = Instantiate(wallBlow, startingPosition, transform.rotation);
+                GameObject o = Instantiate(wallBlow, transform.position, transform.rotation);
                 AITrigger.blowList.Add(o);
                 StartCoroutine(Lock());
             }
             else if (coll.tag == "Player" && coll.GetComponent<PlayerController>().invul == false)
             {
-                GameObject o = Instantiate(blowPlayer, startingPosition, transform.rotation);
+                GameObject o = Instantiate(blowPlayer, transform.position, transform.rotation);
                 AITrigger.blowList.Add(o);
                 // The check keeps a coroutine from being started on a shell that is already
                 // inactive, since that would throw.
@@ -143,7 +139,7 @@ public class BulletTrigger : MonoBehaviour
             }
             else
             {
-                GameObject o = Instantiate(blowforBullet, startingPosition, transform.rotation);
+                GameObject o = Instantiate(blowforBullet, transform.position, transform.rotation);
                 AITrigger.blowList.Add(o);
                 // Unlike the enter handler, the generic case deactivates at once instead of
                 // waiting a frame.
