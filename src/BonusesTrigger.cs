@@ -41,10 +41,9 @@ public class BonusesTrigger : MonoBehaviour {
             score.GetComponent<Canvas>().GetComponentInChildren<Text>().transform.position = 
                 new Vector3(score.transform.position.x, score.transform.position.y, 0);
             score.GetComponent<Canvas>().GetComponentInChildren<Text>().text = 500.ToString();
-            Vector3 Spawn = new Vector3(3500,3500,0);
             // The pickup is parked far outside the field rather than deactivated, so coroutines on
             // this object, such as the time-stop timer, keep running.
-            this.gameObject.transform.position = Spawn;
+            this.gameObject.transform.position = new Vector3(3500, 3500, 0);
             SoundBonusPickUP.Play();
         }
     }
@@ -99,7 +98,7 @@ public class BonusesTrigger : MonoBehaviour {
     IEnumerator offBonus()
     {
         yield return new WaitForSeconds(30);
-        this.gameObject.SetActive(false);;
+        this.gameObject.SetActive(false);
     }
 
 
