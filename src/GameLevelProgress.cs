@@ -94,37 +94,37 @@ public class GameLevelProgress : MonoBehaviour
 		// Each list is destroyed before it is cleared, since clearing first would drop the
 		// references and leave the objects in the scene. The lists must end empty because the next
 		// level's Map and SpawnManager add to them.
-		foreach (GameObject wall in Map.allObject)
+		foreach (GameObject go in Map.allObject)
         {
-            Destroy(wall);
+            Destroy(go);
         }
-        foreach (GameObject wall in AIMovement.sadasd)
+        foreach (GameObject go in AIMovement.sadasd)
         {
-            Destroy(wall);
+            Destroy(go);
         }
-        foreach (GameObject wall in AITrigger.blowList)
+        foreach (GameObject go in AITrigger.blowList)
         {
-            Destroy(wall);
+            Destroy(go);
         }
-        foreach (GameObject wall in SpawnManager.tanks)
+        foreach (GameObject go in SpawnManager.tanks)
         {
-            Destroy(wall);
+            Destroy(go);
         }
-        foreach (GameObject wall in Map.spawnObjects)
+        foreach (GameObject go in Map.spawnObjects)
         {
-            Destroy(wall);
+            Destroy(go);
         }
-        foreach (GameObject wall in InterfaceAI.InterfaceAIList)
+        foreach (GameObject go in InterfaceAI.InterfaceAIList)
         {
-            Destroy(wall);
+            Destroy(go);
         }
-        foreach (GameObject wall in AIMovement.bullets)
+        foreach (GameObject go in AIMovement.bullets)
         {
-            Destroy(wall);
+            Destroy(go);
         }
-		foreach (GameObject wall in BonusesManager.bonusSpawned)
+		foreach (GameObject go in BonusesManager.bonusSpawned)
         {
-            Destroy(wall);
+            Destroy(go);
         }
 		// Destroy on a Wall removes only that component. The base's GameObjects are also in
 		// Map.allObject and go above.
@@ -159,37 +159,37 @@ public class GameLevelProgress : MonoBehaviour
 
         yield return new WaitForSeconds(5f);
 
-        foreach (GameObject wall in Map.allObject)
+        foreach (GameObject go in Map.allObject)
         {
-            Destroy(wall);
+            Destroy(go);
         }
-        foreach (GameObject wall in AIMovement.sadasd)
+        foreach (GameObject go in AIMovement.sadasd)
         {
-            Destroy(wall);
+            Destroy(go);
         }
-        foreach (GameObject wall in AITrigger.blowList)
+        foreach (GameObject go in AITrigger.blowList)
         {
-            Destroy(wall);
+            Destroy(go);
         }
-        foreach (GameObject wall in SpawnManager.tanks)
+        foreach (GameObject go in SpawnManager.tanks)
         {
-            Destroy(wall);
+            Destroy(go);
         }
-        foreach (GameObject wall in Map.spawnObjects)
+        foreach (GameObject go in Map.spawnObjects)
         {
-            Destroy(wall);
+            Destroy(go);
         }
-        foreach (GameObject wall in InterfaceAI.InterfaceAIList)
+        foreach (GameObject go in InterfaceAI.InterfaceAIList)
         {
-            Destroy(wall);
+            Destroy(go);
         }
-        foreach (GameObject wall in AIMovement.bullets)
+        foreach (GameObject go in AIMovement.bullets)
         {
-            Destroy(wall);
+            Destroy(go);
         }
-        foreach (GameObject wall in BonusesManager.bonusSpawned)
+        foreach (GameObject go in BonusesManager.bonusSpawned)
         {
-            Destroy(wall);
+            Destroy(go);
         }
         foreach (Wall wall in BaseManager.baseTexture)
         {
