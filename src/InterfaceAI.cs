@@ -15,9 +15,9 @@ public class InterfaceAI : MonoBehaviour {
         {
             for (int y = 0; y < 2; y++)
             {
-                GameObject InterfaceAI = Instantiate(InterfAITank, PosInterfAI, Quaternion.identity);
+                GameObject icon = Instantiate(InterfAITank, PosInterfAI, Quaternion.identity);
                 PosInterfAI.x = PosInterfAI.x + 33;
-                InterfaceAIList.Add(InterfaceAI);
+                InterfaceAIList.Add(icon);
             }
             PosInterfAI.x = 865;
             PosInterfAI.y = PosInterfAI.y - 33;
